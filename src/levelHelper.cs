@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+
+
+public class levelHelper : MonoBehaviour {
+	public int level;
+
+}
