@@ -103,6 +103,7 @@ public class PlayerScript : MonoBehaviour {
 	{
 		if (collider2D.transform.tag == "water") {
 			GameObject particle=Instantiate(WaterPrefab, player.transform.position, Quaternion.identity) as GameObject;
+			SoundManager.instance.playPointSound(SoundManager.SoundType.Sound_waterSplash, player.transform.position);
 			playerRigidBody.drag = 10f;
 			playerRigidBody.gravityScale = 0f;
 			playerAnimator.SetBool("swim", true);

@@ -127,6 +127,11 @@ public class Jobs : IDisposable
 		Assert.True (worm.GetComponent<Animator> ().GetBool ("swim"));
 		Assert.False (worm.GetComponent<Animator> ().GetBool ("fly"));
 		Assert.Equal (worm.transform.position, Get ("splash(Clone)").transform.position);
+		var sound = Get<AudioSource> ("audioclip");
+		Assert.Equal (worm.transform.position, sound.transform.position);
+		Assert.Same (Get<SoundManager> ("sound").waterSplash, sound.clip);
+		Run ("frames 50");
+		Assert.Throws<ArgumentException> (() => Get ("audioclip"));
 		Run ("tap 100 100");
 		Assert.Equal (-1f, worm.transform.localScale.x);
 		Assert.True (body.velocity.x < 0f && body.velocity.y < 0f);
