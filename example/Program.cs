@@ -178,7 +178,7 @@ public static class Program
 		menu.levelSelection = Fade (Make ("levels", active: false), 0f, 1f);
 		for (int i = 1; i <= 10; i++) {
 			int level = i;
-			var entry = Button ("level" + level, menu.levelSelection, null);
+			var entry = Make ("level" + level, menu.levelSelection);
 			entry.AddComponent<levelHelper> ().level = level;
 			clicks [entry] = () => menu.loadLevel (entry.GetComponent<levelHelper> ().level);
 			var box = entry.AddComponent<BoxCollider> ();

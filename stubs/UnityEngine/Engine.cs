@@ -311,9 +311,14 @@ namespace UnityEngine
 			SetInput (false, Input.mousePosition);
 		}
 
+		static List<MonoBehaviour> AllScripts ()
+		{
+			return objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
+		}
+
 		static IEnumerable<MonoBehaviour> Scripts ()
 		{
-			return objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ().Where (s => s.isActiveAndEnabled);
+			return AllScripts ().Where (s => s.isActiveAndEnabled);
 		}
 
 		static void Send (string methodName)
@@ -325,7 +330,7 @@ namespace UnityEngine
 		// Runs a change and then calls OnEnable or OnDisable on each script whose state it turned.
 		internal static void Change (Action change)
 		{
-			var scripts = objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
+			var scripts = AllScripts ();
 			var was = scripts.Select (s => s.isActiveAndEnabled).ToList ();
 			change ();
 			for (int i = 0; i < scripts.Count; i++) {
