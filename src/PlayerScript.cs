@@ -64,7 +64,7 @@ public class PlayerScript : MonoBehaviour {
 			{
 				player.transform.localScale = new Vector3(1f, 1f, 1f);
 				player.GetComponent<Rigidbody2D>().transform.eulerAngles = new Vector3(0, 0, 
-				                                                                   Mathf.Atan((target.y-transform.position.y)) * Mathf.Rad2Deg);
+				                                                                   Mathf.Atan2(target.y-transform.position.y, target.x-transform.position.x) * Mathf.Rad2Deg);
 				Debug.Log("1");
 			}
 			else if (input.x >= -1f && input.x < 0f)
@@ -72,7 +72,7 @@ public class PlayerScript : MonoBehaviour {
 				player.transform.localScale = new Vector3(-1f, 1f, 1f);
 				Debug.Log("-1");
 				player.GetComponent<Rigidbody2D>().transform.eulerAngles = new Vector3(0, 0, 
-				                                                                   -1f * Mathf.Atan((target.y-transform.position.y)) * Mathf.Rad2Deg);
+				                                                                   -1f * Mathf.Atan2(target.y-transform.position.y, transform.position.x-target.x) * Mathf.Rad2Deg);
 			}
 			player.GetComponent<Rigidbody2D>().AddForce(input*swimSpeed,ForceMode2D.Impulse);
 		}

@@ -136,6 +136,10 @@ public class Jobs : IDisposable
 		Assert.Equal (-1f, worm.transform.localScale.x);
 		Assert.True (body.velocity.x < 0f && body.velocity.y < 0f);
 		Assert.Equal (4f, body.velocity.magnitude, 0.001f);
+		Assert.Equal (49.97f, worm.transform.eulerAngles.z, 0.01f);
+		Run ("tap 700 400");
+		Assert.Equal (1f, worm.transform.localScale.x);
+		Assert.Equal (18.35f, worm.transform.eulerAngles.z, 0.01f);
 		Run ("leave water");
 		Assert.Equal (3f, body.gravityScale);
 	}

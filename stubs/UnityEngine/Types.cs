@@ -91,7 +91,7 @@ namespace UnityEngine
 	{
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
 		public static float Abs (float f) => Math.Abs (f);
-		public static float Atan (float f) => (float)Math.Atan (f);
+		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
 		public static float Sqrt (float f) => (float)Math.Sqrt (f);
 		public static float Sign (float f) => f >= 0f ? 1f : -1f;
 
