@@ -89,8 +89,8 @@ public class GameController : MonoBehaviour
 							Soomla.Store.StoreInventory.GiveItem("level"+nextlevel,1);
 						}
 						StartCoroutine (GameWinRoutine());
+						AdManager.instance.showInterstialAd();
 				}
-				AdManager.instance.showInterstialAd();
 		
 		}
 	IEnumerator GameWinRoutine(){
