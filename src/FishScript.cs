@@ -18,8 +18,8 @@ public class FishScript : MonoBehaviour
 		{
 				if (canChase) {
 						// target is set only by a Player trigger. MoveTowards never overshoots,
-						// and the Vector2 cast sets z to 0.
-						fishTransform.position = (Vector2)Vector2.MoveTowards (fishTransform.position, target.position, moveSpeed * Time.deltaTime);
+						// and the Vector2 it returns sets z to 0.
+						fishTransform.position = Vector2.MoveTowards (fishTransform.position, target.position, moveSpeed * Time.deltaTime);
 				}
 
 		}

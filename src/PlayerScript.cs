@@ -102,7 +102,7 @@ public class PlayerScript : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D collider2D)
 	{
 		if (collider2D.transform.tag == "water") {
-			GameObject particle=Instantiate(WaterPrefab, player.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(WaterPrefab, player.transform.position, Quaternion.identity);
 			SoundManager.instance.playPointSound(SoundManager.SoundType.Sound_waterSplash, player.transform.position);
 			playerRigidBody.drag = 10f;
 			playerRigidBody.gravityScale = 0f;
@@ -187,7 +187,7 @@ public class PlayerScript : MonoBehaviour {
 	                             float maxHeightOffset = 0, float rangeOffset = -5.5f) {
 		Vector3 initVelocity = new Vector3 ();
 		
-		Vector3 displacementH = new Vector3 (finalPosition.x, finalPosition.y, finalPosition.z) - new Vector3 (startPosition.x, startPosition.y, startPosition.z);
+		Vector3 displacementH = finalPosition - startPosition;
 		float displacementMagnitude = displacementH.magnitude;
 		Vector3 displacementDirection = displacementH.normalized;
 		
