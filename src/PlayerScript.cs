@@ -21,9 +21,8 @@ public class PlayerScript : MonoBehaviour {
 	private HingeJoint2D joint;
 	private GameController gameController;
 	private GameObject fish;
-	private float differenceValue=.1f;
-	private float firstValue;
-	private float lastValue;
+	private float tensionDropInterval=.1f;
+	private float nextTensionDropTime;
 	private bool hookDetached;
 	private bool inWater;
 	private bool isDead;
@@ -38,7 +37,7 @@ public class PlayerScript : MonoBehaviour {
 		followCameraScript = MainCamera.GetComponent<FollowCamera> ();
 		gameController = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
 		TensionSlider = TensionSliderObject.GetComponent<UISlider> ();
-		lastValue = Time.time;
+		nextTensionDropTime = Time.time;
 	}
 	void OnMouseDown()
 	{
@@ -91,11 +90,10 @@ public class PlayerScript : MonoBehaviour {
 		}
 		if(isFishCaught && TensionSlider.value>=0 && !gameController.isGameOver && !gameController.isGameWin)
 		{
-		firstValue=Time.time;
-		if(firstValue>lastValue)
+		if(Time.time>nextTensionDropTime)
 		{		
 		TensionSlider.value-=0.005f;
-		lastValue=differenceValue+Time.time;
+		nextTensionDropTime=tensionDropInterval+Time.time;
 		}
 		}
 	}
