@@ -85,7 +85,7 @@ public class GameController : MonoBehaviour
 
 						// Unlocks only levels 1 to 10, and only when not already owned, so
 						// repeated wins never stack the balance.
-						if (nextlevel < 11 & nextlevel > 0 && Soomla.Store.StoreInventory.GetItemBalance("level"+nextlevel)<1) {
+						if (nextlevel < 11 && nextlevel > 0 && Soomla.Store.StoreInventory.GetItemBalance("level"+nextlevel)<1) {
 							Soomla.Store.StoreInventory.GiveItem("level"+nextlevel,1);
 						}
 						StartCoroutine (GameWinRoutine());

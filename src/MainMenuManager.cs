@@ -84,7 +84,7 @@ public class MainMenuManager : MonoBehaviour {
 	void Update () {
 	
 	}
-	void onItemPurchased(PurchasableVirtualItem arg1, string arg2)
+	void onItemPurchased(PurchasableVirtualItem pvi, string payload)
 	{
 			
 	}

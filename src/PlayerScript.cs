@@ -62,7 +62,7 @@ public class PlayerScript : MonoBehaviour {
 			if (input.x >= 0f && input.x <= 1f)
 			{
 				player.transform.localScale = new Vector3(1f, 1f, 1f);
-				player.GetComponent<Rigidbody2D>().transform.eulerAngles = new Vector3(0, 0, 
+				player.transform.eulerAngles = new Vector3(0, 0, 
 				                                                                   Mathf.Atan2(target.y-transform.position.y, target.x-transform.position.x) * Mathf.Rad2Deg);
 				Debug.Log("1");
 			}
@@ -70,10 +70,10 @@ public class PlayerScript : MonoBehaviour {
 			{
 				player.transform.localScale = new Vector3(-1f, 1f, 1f);
 				Debug.Log("-1");
-				player.GetComponent<Rigidbody2D>().transform.eulerAngles = new Vector3(0, 0, 
+				player.transform.eulerAngles = new Vector3(0, 0, 
 				                                                                   -1f * Mathf.Atan2(target.y-transform.position.y, transform.position.x-target.x) * Mathf.Rad2Deg);
 			}
-			player.GetComponent<Rigidbody2D>().AddForce(input*swimSpeed,ForceMode2D.Impulse);
+			playerRigidBody.AddForce(input*swimSpeed,ForceMode2D.Impulse);
 		}
 	
 	}

@@ -79,14 +79,14 @@ public class SwipeScript : MonoBehaviour {
                                 {
                                   
                                     followCameraScript.xOffset = -2.86f;
-                                    playerTransform.transform.localScale = new Vector3(-1f, 1f, 1f);
+                                    playerTransform.localScale = new Vector3(-1f, 1f, 1f);
                                     playerTransform.rotation = Quaternion.Euler(0, 0, 0);
 
                                 }
                                 else
                                 {
                                     followCameraScript.xOffset = 3.8f;
-                                    playerTransform.transform.localScale = new Vector3(1f, 1f, 1f);
+                                    playerTransform.localScale = new Vector3(1f, 1f, 1f);
                                     playerTransform.rotation = Quaternion.Euler(0, 0, 0);
                                 }
                                 
